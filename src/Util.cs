@@ -80,20 +80,21 @@ public class Util : MonoBehaviour
 		switch(length)
 		{
 			case 2:
-				// Each bound is offset to zero, then divided by the cell size, e.g. x = 100 on a
-				// 2x2 gives (100+280)/280 = 1. Index 0 is the left column and top row.
-				int x = ((int)startPos.x + 280) / 280;
-				int y = (195 - (int)startPos.y) / 280;
+				// Each bound is offset to zero, then divided by the cell size rounded up, so the far
+				// edge stays in the last cell, e.g. x = 100 on a 2x2 gives (100+280)/281 = 1. Index 0
+				// is the left column and top row.
+				int x = ((int)startPos.x + 280) / 281;
+				int y = (195 - (int)startPos.y) / 281;
 				return new int[]{x, y};
 			
 			case 3:
-				int x1 = ((int)startPos.x + 305) / 203;
-				int y1 = (220 - (int)startPos.y) / 203;
+				int x1 = ((int)startPos.x + 305) / 204;
+				int y1 = (220 - (int)startPos.y) / 204;
 				return new int[]{x1, y1};
 			
 			case 4:
-				int x2 = ((int)startPos.x + 300) / 150;
-				int y2 = (215 - (int)startPos.y) / 150;
+				int x2 = ((int)startPos.x + 300) / 151;
+				int y2 = (215 - (int)startPos.y) / 151;
 				return new int[]{x2, y2};
 				
 			default:

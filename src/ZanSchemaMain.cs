@@ -638,7 +638,7 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 2; j++)
                     {
                         // 向左，右，只判断行是否相等；向上，下；判断列是否相等
-                        if ((((direction == FingerGestures.SwipeDirection.UP) || (direction == FingerGestures.SwipeDirection.DOWN)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.LEFT) || (direction == FingerGestures.SwipeDirection.RIGHT)) && (point[1] == j)))
+                        if ((((direction == FingerGestures.SwipeDirection.Up) || (direction == FingerGestures.SwipeDirection.Down)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.Left) || (direction == FingerGestures.SwipeDirection.Right)) && (point[1] == j)))
                         {
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().MoveTop();
@@ -657,7 +657,7 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 3; j++)
                     {
                         // 向左，右，只判断行是否相等；向上，下；判断列是否相等
-                        if ((((direction == FingerGestures.SwipeDirection.UP) || (direction == FingerGestures.SwipeDirection.DOWN)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.LEFT) || (direction == FingerGestures.SwipeDirection.RIGHT)) && (point[1] == j)))
+                        if ((((direction == FingerGestures.SwipeDirection.Up) || (direction == FingerGestures.SwipeDirection.Down)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.Left) || (direction == FingerGestures.SwipeDirection.Right)) && (point[1] == j)))
                         {
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().MoveTop();
@@ -676,7 +676,7 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 4; j++)
                     {
                         // 向左，右，只判断行是否相等；向上，下；判断列是否相等
-                        if ((((direction == FingerGestures.SwipeDirection.UP) || (direction == FingerGestures.SwipeDirection.DOWN)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.LEFT) || (direction == FingerGestures.SwipeDirection.RIGHT)) && (point[1] == j)))
+                        if ((((direction == FingerGestures.SwipeDirection.Up) || (direction == FingerGestures.SwipeDirection.Down)) && (point[0] == i)) || (((direction == FingerGestures.SwipeDirection.Left) || (direction == FingerGestures.SwipeDirection.Right)) && (point[1] == j)))
                         {
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                             objArrayMatrixNow[i, j].GetComponent<MoveCell>().MoveTop();
