@@ -1,6 +1,6 @@
 // Host side of the UnityEngine stand-in: what Unity's player does and its API lacks. It registers and
-// loads scenes, runs a frame (Start, Update, due invokes, OnGUI, then destroys, sounds, scene change
-// and quit), presses keys, keeps prefabs out of the scene and lists the scene's objects.
+// loads scenes, runs a frame (Start, touch input, Update, due invokes, OnGUI, then destroys, sounds,
+// scene change and quit), presses keys, keeps prefabs out of the scene and lists the scene's objects.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,7 +79,8 @@ namespace UnityEngine
 			pressed.Add(key);
 		}
 
-		public static void Frame()
+		/// <summary>Runs a frame; input, a touch, comes after the new behaviours' Start, before Update.</summary>
+		public static void Frame(Action input = null)
 		{
 			frame++;
 			keys = pressed;
@@ -94,6 +95,8 @@ namespace UnityEngine
 					b.started = true;
 					Call(b, "Start");
 				}
+			if (input != null)
+				input();
 			foreach (MonoBehaviour b in list)
 				if (b.live && b.started && b.enabledFrame < frame)
 					Call(b, "Update");
