@@ -58,26 +58,33 @@ public static class Player
 				Host.Out.WriteLine("error: no active button " + w[1]);
 				return true;
 			}
-			Host.Frame(button.Tap);
+			Frame(button.Tap);
 		}
 		else if (command == "drag" && w.Length == 3 && point)
 		{
-			Host.Frame(() => FingerGestures.Drag(new Vector2(x, y)));
+			Frame(() => FingerGestures.Drag(new Vector2(x, y)));
 		}
 		else if (command == "swipe" && w.Length == 4 && point && Enum.GetNames(typeof(FingerGestures.SwipeDirection)).Contains(w[3]))
 		{
-			Host.Frame(() => FingerGestures.Swipe(new Vector2(x, y), Enum.Parse<FingerGestures.SwipeDirection>(w[3])));
+			Frame(() => FingerGestures.Swipe(new Vector2(x, y), Enum.Parse<FingerGestures.SwipeDirection>(w[3])));
 		}
 		else if (command == "key" && w.Length == 2 && Enum.GetNames(typeof(KeyCode)).Contains(w[1]))
 		{
 			Host.Press(Enum.Parse<KeyCode>(w[1]));
-			Host.Frame();
+			Frame(null);
 		}
 		else if (command == "show" && w.Length == 1)
 			Show();
 		else if (command != "")
 			Host.Out.WriteLine("error: unknown command: " + line.Trim());
 		return true;
+	}
+
+	/// <summary>One frame; when it opens a scene, that scene's first frame too, as on a start.</summary>
+	static void Frame(Action input)
+	{
+		if (Host.Frame(input) && !Host.Quitting)
+			Host.Frame();
 	}
 
 	static void Show()

@@ -16,7 +16,7 @@ public static class Scenes
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtStart BtRankingList BtShare BtSound BtHelp", "");
-			s.obj_IconError.SetActive(false);
+			Hide(s, "IconError");
 		});
 		Host.Register("SelectSchema", () =>
 		{
@@ -49,6 +49,49 @@ public static class Scenes
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtLast BtNext BtOK", "");
 		});
+		Host.Register("Game", () =>
+		{
+			GameMain s = Main<GameMain>();
+			s.obj_ExitPanel = Exit();
+			s.obj_AudiosManage = Audios();
+			s.obj_ArcadeSchema = new GameObject("ArcadeSchema");
+			s.obj_ZanSchema = new GameObject("ZanSchema");
+			s.obj_PausePanel = new GameObject("PausePanel");
+			Fill(s, "GameOver BtPause", "");
+			Hide(s, "GameOver");
+			GameObject wrongIcon = Prefab<WrongIcon>("WrongIcon");
+			wrongIcon.AddComponent<tk2dSprite>();
+			GameObject[] shared = { s.obj_AudiosManage, s.obj_StartPrompt, s.obj_GameOver, Prefab<MoveCell>("MoveCell"), Prefab<PromptNow>("DigitalPrompt"), wrongIcon };
+			Round(s.obj_ArcadeSchema.AddComponent<ArcadeSchemaMain>(), shared);
+			Round(s.obj_ZanSchema.AddComponent<ZanSchemaMain>(), shared);
+			Fill(s.obj_PausePanel.AddComponent<GamePause>(), "BtPause1 BtPause2 BtPause3", "", s.obj_PausePanel.transform, s.obj_AudiosManage);
+			s.obj_PausePanel.SetActive(false);
+		});
+		Host.Register("GameOver", () =>
+		{
+			GameOverMain s = Main<GameOverMain>();
+			s.obj_ExitPanel = Exit();
+			s.obj_AudiosManage = Audios();
+			Fill(s, "BtBack BtHome BtResume BtShare", "DoubleHitText ErrorText RightText ScoreText");
+			Hide(s, "BtHome BtResume BtShare DoubleHitText ErrorText RightText ScoreText");
+		});
+	}
+
+	/// <summary>A round object, inactive until GameMain shows it, with its own panels, texts and bar.</summary>
+	static void Round(MonoBehaviour round, GameObject[] shared)
+	{
+		Fill(round, "", "ShowScoreText ShowTimeText", round.transform, shared);
+		Hide(round, "Model2Panel Model3Panel Model4Panel");
+		round.gameObject.SetActive(false);
+	}
+
+	/// <summary>An object kept out of the scene for Instantiate, with its script's children.</summary>
+	static GameObject Prefab<T>(string name) where T : MonoBehaviour
+	{
+		GameObject o = new GameObject(name);
+		Fill(o.AddComponent<T>(), "", "Digital", o.transform);
+		Host.Prefab(o);
+		return o;
 	}
 
 	static T Main<T>() where T : MonoBehaviour
@@ -61,22 +104,40 @@ public static class Scenes
 		return main.AddComponent<T>();
 	}
 
-	/// <summary>Gives each GameObject field still empty an object of its name: a button, a text, or else a sprite.</summary>
-	static void Fill(MonoBehaviour script, string buttons, string texts, Transform parent = null)
+	/// <summary>
+	/// Gives each GameObject field still empty the shared object of its name, or a new one: a button, a
+	/// text (in front of its parent), or else a sprite.
+	/// </summary>
+	static void Fill(MonoBehaviour script, string buttons, string texts, Transform parent = null, params GameObject[] shared)
 	{
 		foreach (FieldInfo f in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetValue(script) == null))
 		{
 			string name = f.Name.Replace("obj_", "");
-			GameObject o = new GameObject(name);
+			GameObject o = shared.FirstOrDefault(x => x.name == name);
+			if (o != null)
+			{
+				f.SetValue(script, o);
+				continue;
+			}
+			o = new GameObject(name);
 			o.transform.parent = parent;
 			if (texts.Split(' ').Contains(name))
+			{
 				o.AddComponent<tk2dTextMesh>();
+				o.transform.localPosition = new Vector3(0, 0, -0.1f);
+			}
 			else
 				o.AddComponent<tk2dSprite>();
 			if (buttons.Split(' ').Contains(name))
 				o.AddComponent<tk2dButton>();
 			f.SetValue(script, o);
 		}
+	}
+
+	static void Hide(MonoBehaviour script, string names)
+	{
+		foreach (string name in names.Split(' '))
+			((GameObject)script.GetType().GetField("obj_" + name).GetValue(script)).SetActive(false);
 	}
 
 	static void Tab(GameObject button, string sprite)

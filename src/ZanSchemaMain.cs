@@ -380,6 +380,7 @@ public class ZanSchemaMain : MonoBehaviour {
         }
         else
         {
+            fDoubleHitLastTime = Time.time;
             iDoubleHit = 0;
             Debug.Log("连击失败");
         }

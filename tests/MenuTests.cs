@@ -83,18 +83,18 @@ public class MenuTests : World
 		Start("RankingList");
 		Assert.Equal(30, System.Text.RegularExpressions.Regex.Matches(Do("show"), "TextCell\\d+/Text\\d .* text 0\n").Count);
 
-		Assert.Contains("TextCell1/Text3 360 640 0 text 0", Do("tap BtSchema3", "show"));
+		Assert.Contains("TextCell1/Text3 360 640 -0.1 text 0", Do("tap BtSchema3", "show"));
 		string show = Do("tap BtSchemaModel2", "show");
-		Assert.Contains("TextCell1/Text1 360 640 0 text 7", show);
-		Assert.Contains("TextCell1/Text2 360 640 0 text 3", show);
-		Assert.Contains("TextCell1/Text3 360 640 0 text 42", show);
-		Assert.Contains("TextCell2/Text3 360 640 0 text 0", show);
+		Assert.Contains("TextCell1/Text1 360 640 -0.1 text 7", show);
+		Assert.Contains("TextCell1/Text2 360 640 -0.1 text 3", show);
+		Assert.Contains("TextCell1/Text3 360 640 -0.1 text 42", show);
+		Assert.Contains("TextCell2/Text3 360 640 -0.1 text 0", show);
 		Assert.Contains("BtSchemaModel1 360 640 0 sprite text_local 1", show);
 		Assert.Contains("BtSchemaModel2 360 640 0 sprite text_world_up 1", show);
 		Assert.Contains("BtSchema3 360 640 0 sprite blank 1", show);
 
 		show = Do("tap BtSchema2", "show");
-		Assert.Contains("TextCell1/Text3 360 640 0 text 0", show);
+		Assert.Contains("TextCell1/Text3 360 640 -0.1 text 0", show);
 		Assert.Contains("BtSchema3 360 640 0 sprite blank 0.003", show);
 		Assert.Contains("BtSchemaModel1 360 640 0 sprite text_local_up 1", Do("tap BtSchemaModel1", "show"));
 	}

@@ -79,8 +79,8 @@ namespace UnityEngine
 			pressed.Add(key);
 		}
 
-		/// <summary>Runs a frame; input, a touch, comes after the new behaviours' Start, before Update.</summary>
-		public static void Frame(Action input = null)
+		/// <summary>Runs a frame; input, a touch, comes after the new behaviours' Start, before Update. True when it ended in a scene change.</summary>
+		public static bool Frame(Action input = null)
 		{
 			frame++;
 			keys = pressed;
@@ -119,17 +119,15 @@ namespace UnityEngine
 			foreach (string s in sounds)
 				Out.WriteLine("sound " + s + (heard ? "" : " (muted)"));
 			sounds.Clear();
-			if (nextScene != null)
-			{
-				string name = nextScene;
-				nextScene = null;
-				Load(name);
-			}
+			string name = nextScene;
+			nextScene = null;
+			bool loaded = name != null && Load(name);
 			if (quitAsked && !Quitting)
 			{
 				Quitting = true;
 				Out.WriteLine("quit");
 			}
+			return loaded;
 		}
 
 		/// <summary>For tests: an empty world, prefs in memory and cleared, time and keys reset.</summary>
