@@ -55,11 +55,7 @@ namespace UnityEngine
 				Out.WriteLine("error: no scene " + name);
 				return false;
 			}
-			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList())
-				Remove(o);
-			objects.Clear();
-			behaviours.Clear();
-			invokes.Clear();
+			Unload();
 			Scene = name;
 			Out.WriteLine("scene " + name);
 			scenes[name]();
@@ -133,11 +129,7 @@ namespace UnityEngine
 		/// <summary>For tests: an empty world, prefs in memory and cleared, time and keys reset.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList())
-				Remove(o);
-			objects.Clear();
-			behaviours.Clear();
-			invokes.Clear();
+			Unload();
 			destroys.Clear();
 			sounds.Clear();
 			keys.Clear();
@@ -148,6 +140,16 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			PlayerPrefs.Keep(null);
+		}
+
+		/// <summary>Disables and removes every object, prefabs too, and drops the invokes.</summary>
+		static void Unload()
+		{
+			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList())
+				Remove(o);
+			objects.Clear();
+			behaviours.Clear();
+			invokes.Clear();
 		}
 
 		internal static IEnumerable<GameObject> Tree(GameObject root)
