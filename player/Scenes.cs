@@ -9,10 +9,10 @@ public static class Scenes
 {
 	public static void Register()
 	{
-		Host.Register("Welcome", () => Main<WelcomeMain>().gameObject.AddComponent<ChckOfficial>());
+		Host.Register("Welcome", () => MainObject<WelcomeMain>().gameObject.AddComponent<ChckOfficial>());
 		Host.Register("HomePage", () =>
 		{
-			HomePageMain s = Main<HomePageMain>();
+			HomePageMain s = MainObject<HomePageMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtStart BtRankingList BtShare BtSound BtHelp", "");
@@ -20,14 +20,14 @@ public static class Scenes
 		});
 		Host.Register("SelectSchema", () =>
 		{
-			SelectSchemaMain s = Main<SelectSchemaMain>();
+			SelectSchemaMain s = MainObject<SelectSchemaMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtBack SelectSchema_2 SelectSchema_3 SelectSchema_4 BtArcadeSchema BtZanSchema", "");
 		});
 		Host.Register("RankingList", () =>
 		{
-			RankingListMain s = Main<RankingListMain>();
+			RankingListMain s = MainObject<RankingListMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			foreach (FieldInfo f in typeof(RankingListMain).GetFields().Where(f => f.Name.StartsWith("obj_TextCell")))
@@ -44,14 +44,14 @@ public static class Scenes
 		});
 		Host.Register("Help", () =>
 		{
-			HelpMain s = Main<HelpMain>();
+			HelpMain s = MainObject<HelpMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtLast BtNext BtOK", "");
 		});
 		Host.Register("Game", () =>
 		{
-			GameMain s = Main<GameMain>();
+			GameMain s = MainObject<GameMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			s.obj_ArcadeSchema = new GameObject("ArcadeSchema");
@@ -69,7 +69,7 @@ public static class Scenes
 		});
 		Host.Register("GameOver", () =>
 		{
-			GameOverMain s = Main<GameOverMain>();
+			GameOverMain s = MainObject<GameOverMain>();
 			s.obj_ExitPanel = Exit();
 			s.obj_AudiosManage = Audios();
 			Fill(s, "BtBack BtHome BtResume BtShare", "DoubleHitText ErrorText RightText ScoreText");
@@ -94,7 +94,7 @@ public static class Scenes
 		return o;
 	}
 
-	static T Main<T>() where T : MonoBehaviour
+	static T MainObject<T>() where T : MonoBehaviour
 	{
 		GameObject camera = new GameObject("Camera");
 		camera.AddComponent<Camera>();
