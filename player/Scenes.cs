@@ -13,30 +13,24 @@ public static class Scenes
 		Host.Register("HomePage", () =>
 		{
 			HomePageMain s = MainObject<HomePageMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
-			Fill(s, "BtStart BtRankingList BtShare BtSound BtHelp", "");
+			Fill(s, "BtStart BtRankingList BtShare BtSound BtHelp", "", null, Exit(), Audios());
 			Hide(s, "IconError");
 		});
 		Host.Register("SelectSchema", () =>
 		{
 			SelectSchemaMain s = MainObject<SelectSchemaMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
-			Fill(s, "BtBack SelectSchema_2 SelectSchema_3 SelectSchema_4 BtArcadeSchema BtZanSchema", "");
+			Fill(s, "BtBack SelectSchema_2 SelectSchema_3 SelectSchema_4 BtArcadeSchema BtZanSchema", "", null, Exit(), Audios());
 		});
 		Host.Register("RankingList", () =>
 		{
 			RankingListMain s = MainObject<RankingListMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
 			foreach (FieldInfo f in typeof(RankingListMain).GetFields().Where(f => f.Name.StartsWith("obj_TextCell")))
 			{
 				GameObject cell = new GameObject(f.Name.Substring(4));
 				Fill(cell.AddComponent<TextCell>(), "", "Text1 Text2 Text3", cell.transform);
 				f.SetValue(s, cell);
 			}
-			Fill(s, "BtBack BtSchema2 BtSchema3 BtSchema4 BtSchemaModel1 BtSchemaModel2", "");
+			Fill(s, "BtBack BtSchema2 BtSchema3 BtSchema4 BtSchemaModel1 BtSchemaModel2", "", null, Exit(), Audios());
 			s.obj_BtSchema3.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0.003f);
 			s.obj_BtSchema4.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0.003f);
 			Tab(s.obj_BtSchemaModel1, "text_local_up");
@@ -45,19 +39,15 @@ public static class Scenes
 		Host.Register("Help", () =>
 		{
 			HelpMain s = MainObject<HelpMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
-			Fill(s, "BtLast BtNext BtOK", "");
+			Fill(s, "BtLast BtNext BtOK", "", null, Exit(), Audios());
 		});
 		Host.Register("Game", () =>
 		{
 			GameMain s = MainObject<GameMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
 			s.obj_ArcadeSchema = new GameObject("ArcadeSchema");
 			s.obj_ZanSchema = new GameObject("ZanSchema");
 			s.obj_PausePanel = new GameObject("PausePanel");
-			Fill(s, "GameOver BtPause", "");
+			Fill(s, "GameOver BtPause", "", null, Exit(), Audios());
 			Hide(s, "GameOver");
 			GameObject wrongIcon = Prefab<WrongIcon>("WrongIcon");
 			wrongIcon.AddComponent<tk2dSprite>();
@@ -70,9 +60,7 @@ public static class Scenes
 		Host.Register("GameOver", () =>
 		{
 			GameOverMain s = MainObject<GameOverMain>();
-			s.obj_ExitPanel = Exit();
-			s.obj_AudiosManage = Audios();
-			Fill(s, "BtBack BtHome BtResume BtShare", "DoubleHitText ErrorText RightText ScoreText");
+			Fill(s, "BtBack BtHome BtResume BtShare", "DoubleHitText ErrorText RightText ScoreText", null, Exit(), Audios());
 			Hide(s, "BtHome BtResume BtShare DoubleHitText ErrorText RightText ScoreText");
 		});
 	}

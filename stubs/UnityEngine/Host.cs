@@ -195,13 +195,9 @@ namespace UnityEngine
 			}
 			Component c = (Component)obj;
 			c.destroyed = true;
+			Sync(c.gameObject);
 			c.gameObject.components.Remove(c);
-			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null)
-			{
-				Sync(c.gameObject);
-				behaviours.Remove(mb);
-			}
+			behaviours.Remove(c as MonoBehaviour);
 		}
 
 		/// <summary>Copies a hierarchy into the scene: new components, public fields copied, references into the original pointed at the copies.</summary>
