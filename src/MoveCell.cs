@@ -6,12 +6,17 @@ public class MoveCell : MonoBehaviour
 	public GameObject obj_Digital;
 	private STATE state;
 	/// <summary>
-	/// Random.Range with int bounds excludes the maximum, so the value is 1 to 8. SetDigital
-	/// changes only the text, not this value.
+	/// Set in Awake: Random.Range with int bounds excludes the maximum, so the value is 1 to 8.
+	/// SetDigital changes only the text, not this value.
 	/// </summary>
-	private int digital = Random.Range(1, 9);
+	private int digital;
 	private static float MOVE_TIME = 0.8f;
 	private float fMoveTime = MoveCell.MOVE_TIME;
+
+	void Awake ()
+	{
+		digital = Random.Range(1, 9);
+	}
 
 	// Use this for initialization
 	void Start ()

@@ -44,7 +44,9 @@ public class GameTests : World
 		Assert.DoesNotContain("ArcadeSchema", show);
 		Assert.Contains("ZanSchema/Model3Panel", show);
 		Assert.Contains("StartPrompt", show);
-		Assert.Equal(18, show.Split('\n').Count(l => l.StartsWith("MoveCell/Digital ")));
+		string[] digits = show.Split('\n').Where(l => l.StartsWith("MoveCell/Digital ")).Select(l => l.Split(' ')[5]).ToArray();
+		Assert.Equal(18, digits.Length);
+		Assert.All(digits, d => Assert.InRange(int.Parse(d), 1, 8));
 	}
 
 	[Fact]

@@ -83,6 +83,8 @@ namespace UnityEngine
 	{
 		public static int Range(int min, int max)
 		{
+			if (Host.constructing)
+				throw new InvalidOperationException("Random.Range is not allowed in a constructor or field initializer; call it in Awake or Start");
 			return Host.random.Next(min, max);
 		}
 	}

@@ -35,6 +35,7 @@ namespace UnityEngine
 		internal static string nextScene;
 		internal static bool quitAsked;
 		internal static System.Random random = new System.Random();
+		internal static bool constructing;
 		static int frame;
 
 		public static IEnumerable<GameObject> Objects
@@ -160,7 +161,7 @@ namespace UnityEngine
 					yield return o;
 		}
 
-		/// <summary>Calls OnEnable or OnDisable on each behaviour below root whose liveness changed.</summary>
+		/// <summary>Calls OnEnable or OnDisable on each behaviour below root whose liveness changed, Awake before its first OnEnable.</summary>
 		internal static void Sync(GameObject root)
 		{
 			foreach (GameObject o in Tree(root))
@@ -172,6 +173,11 @@ namespace UnityEngine
 					b.live = now;
 					if (now)
 						b.enabledFrame = frame;
+					if (now && !b.awake)
+					{
+						b.awake = true;
+						Call(b, "Awake");
+					}
 					Call(b, now ? "OnEnable" : "OnDisable");
 				}
 		}

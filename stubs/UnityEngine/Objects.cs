@@ -70,7 +70,16 @@ namespace UnityEngine
 
 		internal Component Add(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type);
+			Host.constructing = true;
+			Component c;
+			try
+			{
+				c = (Component)Activator.CreateInstance(type);
+			}
+			finally
+			{
+				Host.constructing = false;
+			}
 			c.gameObject = this;
 			components.Add(c);
 			if (c is MonoBehaviour)
@@ -136,7 +145,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		internal bool live, started;
+		internal bool live, started, awake;
 		internal int enabledFrame;
 
 		internal bool Live
