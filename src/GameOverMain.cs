@@ -38,9 +38,11 @@ public class GameOverMain : MonoBehaviour {
 	private STATE state;
 
 	void Start () {
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.Call ("showPop");
+		if (Application.platform == RuntimePlatform.Android) {
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			jo.Call ("showPop");
+		}
 
 		obj_BtBack.GetComponent<tk2dButton> ().ButtonUpEvent += OnButtonUpEvent;
 		obj_BtHome.GetComponent<tk2dButton> ().ButtonUpEvent += OnButtonUpEvent;

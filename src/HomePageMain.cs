@@ -24,11 +24,13 @@ public class HomePageMain : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jo.Call ("showBanner");
-		// The activity must provide showBanner and showPop, or the Call throws on Android.
-		jo.Call ("showPop");
+		if (Application.platform == RuntimePlatform.Android) {
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			jo.Call ("showBanner");
+			// The activity must provide showBanner and showPop, or the Call throws on Android.
+			jo.Call ("showPop");
+		}
 
 		// With pingPong loops, each idle animation plays back and forth for as long as the scene
 		// lives.
