@@ -113,8 +113,8 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 2; j++) {
                         int iBgNow = iMoveCellBgIndex % 4;
                         int iBgNext = (iMoveCellBgIndex + 1) % 4;
-                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * (float)i, 53 - 275.5f * (float)j, -3.1f), Quaternion.identity) as GameObject;
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * (float)i, 53 - 275.5f * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * i, 53 - 275.5f * j, -3.1f), Quaternion.identity) as GameObject;
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * i, 53 - 275.5f * j, -2), Quaternion.identity) as GameObject;
                         objArrayMatrixNow[i, j].GetComponent<MoveCell>().SetBg(iBgNow);
                         objArrayMatrixNext[i, j].GetComponent<MoveCell>().SetBg(iBgNext);
                     }
@@ -125,8 +125,8 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 3; j++) {
                         int iBgNow = iMoveCellBgIndex % 4;
                         int iBgNext = (iMoveCellBgIndex + 1) % 4;
-                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * (float)i, 115 - 201.5f * (float)j, -3.1f), Quaternion.identity) as GameObject;
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * (float)i, 115 - 201.5f * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * i, 115 - 201.5f * j, -3.1f), Quaternion.identity) as GameObject;
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * i, 115 - 201.5f * j, -2), Quaternion.identity) as GameObject;
                         // A 3x3 grid uses 0.708 scale and about 203 units spacing so that it fills
                         // the same area as a 2x2 at full scale with 275.5 spacing. A 4x4 grid uses
                         // 0.524 scale and 150 spacing.
@@ -142,8 +142,8 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 4; j++) {
                         int iBgNow = iMoveCellBgIndex % 4;
                         int iBgNext = (iMoveCellBgIndex + 1) % 4;
-                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * (float)i, 138 - 150 * (float)j, -3.1f), Quaternion.identity) as GameObject;
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * (float)i, 138 - 150 * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * i, 138 - 150 * j, -3.1f), Quaternion.identity) as GameObject;
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * i, 138 - 150 * j, -2), Quaternion.identity) as GameObject;
                         objArrayMatrixNow[i, j].transform.localScale = new Vector3(0.524f, 0.524f, 1);
                         objArrayMatrixNext[i, j].transform.localScale = new Vector3(0.524f, 0.524f, 1);
                         objArrayMatrixNow[i, j].GetComponent<MoveCell>().SetBg(iBgNow);
@@ -459,8 +459,8 @@ public class ZanSchemaMain : MonoBehaviour {
                         // The promoted cells move from the Next depth (-2) to the front depth
                         // (-3.1), offset by the score times 1e-7. Example: a score of 100 gives z
                         // = -3.09999.
-                        objArrayMatrixNow[i, j].transform.position = new Vector3(-137 + 275.5f * (float)i, 53 - 275.5f * (float)j, ((float)iScore * 0.0000001f - 3.1f));
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * (float)i, 53 - 275.5f * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j].transform.position = new Vector3(-137 + 275.5f * i, 53 - 275.5f * j, (iScore * 0.0000001f - 3.1f));
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-137 + 275.5f * i, 53 - 275.5f * j, -2), Quaternion.identity) as GameObject;
                         objArrayMatrixNext[i, j].GetComponent<MoveCell>().SetBg(iBgNext);
                         // This runs on every pass of the loop, so the last pass, with every Next
                         // cell created, sets the final values.
@@ -478,8 +478,8 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 3; j++)
                     {
                         int iBgNext = (iMoveCellBgIndex + 1) % 4;
-                        objArrayMatrixNow[i, j].transform.position = new Vector3(-205 + 203.5f * (float)i, 115 - 201.5f * (float)j, ((float)iScore * 0.0000001f - 3.1f));
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * (float)i, 115 - 201.5f * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j].transform.position = new Vector3(-205 + 203.5f * i, 115 - 201.5f * j, (iScore * 0.0000001f - 3.1f));
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-205 + 203.5f * i, 115 - 201.5f * j, -2), Quaternion.identity) as GameObject;
                         objArrayMatrixNext[i, j].transform.localScale = new Vector3(0.708f, 0.708f, 1);
                         objArrayMatrixNext[i, j].GetComponent<MoveCell>().SetBg(iBgNext);
                         Util.GetResultForObj(iArrayResultNext, objArrayMatrixNext, 3);
@@ -493,8 +493,8 @@ public class ZanSchemaMain : MonoBehaviour {
                     for (int j = 0; j < 4; j++)
                     {
                         int iBgNext = (iMoveCellBgIndex + 1) % 4;
-                        objArrayMatrixNow[i, j].transform.position = new Vector3(-227.5f + 151 * (float)i, 138 - 150 * (float)j, ((float)iScore * 0.0000001f - 3.1f));
-                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * (float)i, 138 - 150 * (float)j, -2), Quaternion.identity) as GameObject;
+                        objArrayMatrixNow[i, j].transform.position = new Vector3(-227.5f + 151 * i, 138 - 150 * j, (iScore * 0.0000001f - 3.1f));
+                        objArrayMatrixNext[i, j] = Instantiate(obj_MoveCell, new Vector3(-227.5f + 151 * i, 138 - 150 * j, -2), Quaternion.identity) as GameObject;
                         objArrayMatrixNow[i, j].transform.localScale = new Vector3(0.524f, 0.524f, 1);
                         objArrayMatrixNext[i, j].transform.localScale = new Vector3(0.524f, 0.524f, 1);
                         objArrayMatrixNext[i, j].GetComponent<MoveCell>().SetBg(iBgNext);
