@@ -19,10 +19,8 @@ public class GameMain : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        obj_GameOver.GetComponent<tk2dButton>().ButtonUpEvent +=
-            new tk2dButton.ButtonHandlerDelegate(OnButtonUpEvent);
-        obj_BtPause.GetComponent<tk2dButton>().ButtonUpEvent +=
-            new tk2dButton.ButtonHandlerDelegate(OnButtonUpEvent);
+        obj_GameOver.GetComponent<tk2dButton>().ButtonUpEvent += OnButtonUpEvent;
+        obj_BtPause.GetComponent<tk2dButton>().ButtonUpEvent += OnButtonUpEvent;
         int iModel = LevelChangeModel.GetModel2();
         switch (iModel)
         {

@@ -17,12 +17,9 @@ public class GamePause : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        obj_BtPause1.GetComponent<tk2dButton>().ButtonUpEvent +=
-            new tk2dButton.ButtonHandlerDelegate(OnButtonUpEvent);
-        obj_BtPause2.GetComponent<tk2dButton>().ButtonUpEvent +=
-            new tk2dButton.ButtonHandlerDelegate(OnButtonUpEvent);
-        obj_BtPause3.GetComponent<tk2dButton>().ButtonUpEvent +=
-            new tk2dButton.ButtonHandlerDelegate(OnButtonUpEvent);
+        obj_BtPause1.GetComponent<tk2dButton>().ButtonUpEvent += OnButtonUpEvent;
+        obj_BtPause2.GetComponent<tk2dButton>().ButtonUpEvent += OnButtonUpEvent;
+        obj_BtPause3.GetComponent<tk2dButton>().ButtonUpEvent += OnButtonUpEvent;
     }
 
     // Update is called once per frame
