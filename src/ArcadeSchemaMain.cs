@@ -271,13 +271,13 @@ public class ArcadeSchemaMain : MonoBehaviour
                             if (Util.isInMoveCell(startPos, 2))
                             {
                                 point = Util.GetPointCell(startPos, 2);
-                                int i = Util.GetSum(point, objArrayMatrixNow, 2, direction);
+                                int sum = Util.GetSum(point, objArrayMatrixNow, 2, direction);
 
                                 // Marks tiles on the swiped line to move up and removes the rest.
                                 // Which line is chosen depends only on whether the direction is
                                 // vertical or horizontal, not on which way it points.
                                 LogicMoveCell(direction, point);
-                                if (i == iResultNow)
+                                if (sum == iResultNow)
                                 {
                                     gameState = GAME_STATE.RIGHT;
                                 }
@@ -295,10 +295,10 @@ public class ArcadeSchemaMain : MonoBehaviour
                             if (Util.isInMoveCell(startPos, 3))
                             {
                                 point = Util.GetPointCell(startPos, 3);
-                                int i = Util.GetSum(point, objArrayMatrixNow, 3, direction);
+                                int sum = Util.GetSum(point, objArrayMatrixNow, 3, direction);
 
                                 LogicMoveCell(direction, point);
-                                if (i == iResultNow)
+                                if (sum == iResultNow)
                                 {
                                     gameState = GAME_STATE.RIGHT;
                                 }
@@ -316,10 +316,10 @@ public class ArcadeSchemaMain : MonoBehaviour
                             if (Util.isInMoveCell(startPos, 4))
                             {
                                 point = Util.GetPointCell(startPos, 4);
-                                int i = Util.GetSum(point, objArrayMatrixNow, 4, direction);
+                                int sum = Util.GetSum(point, objArrayMatrixNow, 4, direction);
 
                                 LogicMoveCell(direction, point);
-                                if (i == iResultNow)
+                                if (sum == iResultNow)
                                 {
                                     gameState = GAME_STATE.RIGHT;
                                 }
@@ -406,10 +406,7 @@ public class ArcadeSchemaMain : MonoBehaviour
         {
             fDoubleHitLastTime = Time.time;
         }
-        float tempTime = Time.time - fDoubleHitLastTime;
-
-
-        if (tempTime <= fDoubleHitSpacingTime)
+        if (Time.time - fDoubleHitLastTime <= fDoubleHitSpacingTime)
         {
             fDoubleHitLastTime = Time.time;
             Debug.Log("连击");
