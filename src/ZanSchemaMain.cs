@@ -192,23 +192,23 @@ public class ZanSchemaMain : MonoBehaviour {
             switch (gamePattern) {
                 case 2:
                     if (Util.isInMoveCell(fingerPos, 2)) {
-                        int[] temp = Util.GetPointCell(fingerPos, 2);
+                        int[] point = Util.GetPointCell(fingerPos, 2);
                         // The highlight uses the colour index one ahead, the same colour the Next
                         // layer and the kept swipe line use; ResumeMoveCell puts back the plain
                         // index when the swipe misses the grid.
-                        objArrayMatrixNow[temp[0], temp[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
+                        objArrayMatrixNow[point[0], point[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                     }
                     break;
                 case 3:
                     if (Util.isInMoveCell(fingerPos, 3)) {
-                        int[] temp = Util.GetPointCell(fingerPos, 3);
-                        objArrayMatrixNow[temp[0], temp[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
+                        int[] point = Util.GetPointCell(fingerPos, 3);
+                        objArrayMatrixNow[point[0], point[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                     }
                     break;
                 case 4:
                     if (Util.isInMoveCell(fingerPos, 4)) {
-                        int[] temp = Util.GetPointCell(fingerPos, 4);
-                        objArrayMatrixNow[temp[0], temp[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
+                        int[] point = Util.GetPointCell(fingerPos, 4);
+                        objArrayMatrixNow[point[0], point[1]].GetComponent<MoveCell>().SetBg((iMoveCellBgIndex + 1) % 4);
                     }
                     break;
             }
@@ -241,12 +241,12 @@ public class ZanSchemaMain : MonoBehaviour {
                             int[] point = Util.GetPointCell(startPos, 2);
                             // The sum is read before LogicMoveCell runs, because that call starts
                             // removing every cell off the swiped line.
-                            int Sum = Util.GetSum(point, objArrayMatrixNow, 2, direction);
+                            int sum = Util.GetSum(point, objArrayMatrixNow, 2, direction);
                             // 逻辑移动MoveCell
                             LogicMoveCell(direction, point);
 
                             // 输赢提示并结算
-                            if (Sum == iResultNow)
+                            if (sum == iResultNow)
                             {
                                 gameState = GAME_STATE.RIGHT;
                             }
@@ -264,12 +264,12 @@ public class ZanSchemaMain : MonoBehaviour {
                         if (Util.isInMoveCell(startPos, 3))
                         {
                             int[] point = Util.GetPointCell(startPos, 3);
-                            int Sum = Util.GetSum(point, objArrayMatrixNow, 3, direction);
+                            int sum = Util.GetSum(point, objArrayMatrixNow, 3, direction);
                             // 逻辑移动MoveCell
                             LogicMoveCell(direction, point);
 
                             // 输赢提示并结算
-                            if (Sum == iResultNow)
+                            if (sum == iResultNow)
                             {
                                 gameState = GAME_STATE.RIGHT;
                             }
@@ -287,12 +287,12 @@ public class ZanSchemaMain : MonoBehaviour {
                         if (Util.isInMoveCell(startPos, 4))
                         {
                             int[] point = Util.GetPointCell(startPos, 4);
-                            int Sum = Util.GetSum(point, objArrayMatrixNow, 4, direction);
+                            int sum = Util.GetSum(point, objArrayMatrixNow, 4, direction);
                             // 逻辑移动MoveCell
                             LogicMoveCell(direction, point);
 
                             // 输赢提示并结算
-                            if (Sum == iResultNow)
+                            if (sum == iResultNow)
                             {
                                 gameState = GAME_STATE.RIGHT;
                             }
@@ -388,8 +388,8 @@ public class ZanSchemaMain : MonoBehaviour {
 
         // The combo sound index is capped at 10, so streaks of 10 or more all play
         // "Game_Combo_Sound10".
-        int len = iDoubleHit > 10 ? 10 : iDoubleHit;
-        obj_AudiosManage.GetComponent<AudiosManage>().Play("Game_Combo_Sound"+len);
+        int combo = iDoubleHit > 10 ? 10 : iDoubleHit;
+        obj_AudiosManage.GetComponent<AudiosManage>().Play("Game_Combo_Sound"+combo);
 
         // 记录最高连击
         if (iDoubleHit > iHighestDoubleHit)
@@ -578,10 +578,10 @@ public class ZanSchemaMain : MonoBehaviour {
         obj_ShowTimeText.GetComponent<tk2dTextMesh>().Commit();
 
         // 时间进度条消耗
-        Vector3 v3 = obj_ProgressBar.transform.position;
+        Vector3 posProBar = obj_ProgressBar.transform.position;
         // The bar slides left as time runs out. At full time x = 0, at half time x = -325, and at
         // zero x = -650.
-        obj_ProgressBar.transform.position = new Vector3(-650 * (1.0f - fRemainingTime / fAllTime), v3.y, v3.z);
+        obj_ProgressBar.transform.position = new Vector3(-650 * (1.0f - fRemainingTime / fAllTime), posProBar.y, posProBar.z);
 
         obj_ShowTimeText.GetComponent<tk2dTextMesh>().text = string.Empty + fRemainingTime.ToString("f2") + "s";
         obj_ShowTimeText.GetComponent<tk2dTextMesh>().Commit();
