@@ -39,8 +39,8 @@ public class GameMain : MonoBehaviour
         iTween.MoveBy(obj_StartPrompt, iTween.Hash("x", 48f, "y", 0f, "LoopType", iTween.LoopType.pingPong, "EaseType", "easeInOutQuad", "time", 1.5f));
 
         //b 随机背景音乐
-        int iRadomBg = UnityEngine.Random.Range(1, 4);
-        switch (iRadomBg)
+        int iRandomBg = UnityEngine.Random.Range(1, 4);
+        switch (iRandomBg)
         {
             case 1:
                 obj_AudiosManage.GetComponent<AudiosManage>().Play("Bg1");

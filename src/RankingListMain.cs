@@ -53,7 +53,7 @@ public class RankingListMain : MonoBehaviour {
 		// The loop indexes data[0..9] directly, so Get has to return at least ten entries for each
 		// key, or this throws.
 		for (int i=0; i<10; i++) {
-			textCell[i].GetComponent<TextCell>().SetGameDate(data[i]);
+			textCell[i].GetComponent<TextCell>().SetGameData(data[i]);
 		}
 
 	}

@@ -9,7 +9,7 @@ public class TextCell : MonoBehaviour {
 	public GameObject obj_Text2;
 	public GameObject obj_Text3;
 
-	public void SetGameDate(GameOverData data){
+	public void SetGameData(GameOverData data){
 		obj_Text1.GetComponent<tk2dTextMesh> ().text = data.GetiRight () + string.Empty;
 		// Commit is called after each text change so the mesh is rebuilt at once, because
 		// UpdateRankingList can run outside a normal frame refresh.
